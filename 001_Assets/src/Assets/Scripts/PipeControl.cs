@@ -1,0 +1,59 @@
+using UnityEngine;
+
+[System.Serializable]
+public class PipeControl : MonoBehaviour
+{
+	public PipeControl() {
+	}
+	public int PlayStat = (int)(0);
+	public int ReadyStat = (int)(0);
+	public float SpawnTime = (float)(0);
+	public object Position_Ori = default(object);
+	public GameObject PipeC = default(GameObject);
+	public int SCount = (int)(0);
+	public virtual void PCount(int vals)
+	{
+		SCount = (int)(vals);
+	}
+	
+	public virtual void Start()
+	{
+	}
+	
+	public virtual void Update()
+	{
+		SpawnTime += Time.deltaTime;
+		if (ReadyStat != 0)
+		{
+			if (name == "Pipe_Clone")
+			{
+				transform.Translate(Vector3.left * (Time.deltaTime * 0.7f));
+				if (!(transform.position.x > -2.5f))
+					Destroy(gameObject);
+			}
+			int num = (int)(0);
+			GameObject go = default(GameObject);
+			if (PlayStat == 0)
+			{
+				PlayStat = (int)(1);
+			}
+			else if (!(SpawnTime <= 3))
+			{
+				SpawnTime = (float)(0);
+				if (name == "Pipe")
+				{
+					num = (int)(Random.Range(-27, 290));
+					Position_Ori = new Vector3(transform.position.x, num / 100, transform.position.z);
+					PipeC = GameObject.Find("Pipe");
+					go = (GameObject)Instantiate(PipeC, (Vector3)Position_Ori, Quaternion.identity);
+					go.name = (string)("Pipe_Clone");
+				}
+			}
+		}
+	}
+	
+	public virtual void Main()
+	{
+	}
+	
+}

@@ -1,0 +1,33 @@
+using UnityEngine;
+
+[System.Serializable]
+public class PlayButton : MonoBehaviour
+{
+	public PlayButton() {
+	}
+	public virtual void Start()
+	{
+	}
+	
+	public virtual void Update()
+	{
+		if (Input.touchCount > 0)
+		{
+			RaycastHit hitInfo = default(RaycastHit);
+			Vector3 pos = new Vector3(Input.GetTouch(0).position.x, Input.GetTouch(0).position.y, 0);
+			var ray = Camera.main.ScreenPointToRay(pos);
+			if (Physics.Raycast(ray, out hitInfo, Mathf.Infinity))
+			{
+				if (hitInfo.transform.gameObject.name == "PlanPlay")
+					Application.LoadLevel("scent1");
+				if (hitInfo.transform.gameObject.name == "Plane")
+					Application.Quit();
+			}
+		}
+	}
+	
+	public virtual void Main()
+	{
+	}
+	
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class SomeOtherValues : MonoBehaviour {
+	
+	public int integer;
+	public int score;
+	
+}
