@@ -1,5 +1,5 @@
-// Stand-in for the Unity engine: a plain scene of objects, a frame loop, boxes, rays and a little physics,
-// with only the members that the game's scripts call and what a host needs to build a level and drive frames.
+// Stand-in for the Unity engine: a plain scene, frames, boxes, rays and a little physics, with only the members
+// that the game's scripts call and what a host needs to build a level and drive frames.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -108,7 +108,6 @@ public struct Vector3
 public struct Vector2
 {
 	public float x, y;
-	public Vector2(float x, float y) => (this.x, this.y) = (x, y);
 }
 
 public struct Quaternion
@@ -173,7 +172,7 @@ public static class Debug
 public class BoxCollider : Component
 {
 	public Vector3 size = new(1, 1, 1);
-	// Whether a box of the given size at that point overlaps this one; size 0 asks whether the point is inside.
+	// Whether a box of that size and centre overlaps this one; of size 0, whether this box holds the point.
 	internal bool Meets(Vector3 point, Vector3 other)
 	{
 		Vector3 d = transform.position - point, s = size + other;
@@ -190,18 +189,12 @@ public static class Physics
 		hitInfo = default;
 		foreach (var box in Engine.All<BoxCollider>().Where(b => !b.Meets(ray.origin, default)))
 		{
-			Vector3 low = box.transform.position - box.size * 0.5f, high = box.transform.position + box.size * 0.5f;
 			float near = 0, far = maxDistance;
 			for (int i = 0; i < 3; i++)
 			{
-				float o = ray.origin[i], d = ray.direction[i], t1 = (low[i] - o) / d, t2 = (high[i] - o) / d;
-				if (d == 0)
-					far = o < low[i] || o > high[i] ? -1 : far;
-				else
-				{
-					near = Math.Max(near, Math.Min(t1, t2));
-					far = Math.Min(far, Math.Max(t1, t2));
-				}
+				float o = ray.origin[i] - box.transform.position[i], half = box.size[i] / 2, t1 = (-half - o) / ray.direction[i], t2 = (half - o) / ray.direction[i];
+				near = Math.Max(near, Math.Min(t1, t2));
+				far = Math.Min(far, Math.Max(t1, t2));
 			}
 			if (near <= far && (hitInfo.transform == null || near < hitInfo.distance))
 				hitInfo = new RaycastHit { transform = box.transform, distance = near };
@@ -240,14 +233,14 @@ public static class Input
 	// A tap, as Unity passes touches on: a touch and a button-0 press in the same frame.
 	public static void Tap(float x, float y)
 	{
-		touches = new[] { new Touch { position = new(x, y) } };
+		touches = new[] { new Touch { position = new Vector2 { x = x, y = y } } };
 		mouseButton0 = true;
 	}
 }
 
 public static class Application
 {
-	public static string persistentDataPath = Directory.CreateDirectory(Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "Miku")).FullName;
+	public static string persistentDataPath = Directory.CreateDirectory(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData) + "/Miku").FullName;
 	public static Dictionary<string, Action> levels = new();
 	public static string loadedLevelName, levelToLoad;
 	public static bool quitting;
