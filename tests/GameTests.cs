@@ -69,7 +69,7 @@ public class GameTests
 	{
 		StartRound();
 		var body = Get<Rigidbody>("Miku");
-		body.transform.position = new Vector3(-1, -1, 0);
+		body.transform.position = new Vector3(-1, -0.85f, 0);
 		Tap(100, 100);
 		Assert.True(body.velocity.y > 0);
 		Assert.Contains("sound: flap", output.ToString());
