@@ -269,6 +269,7 @@ public static class Engine
 	{
 		objects.Clear();
 		dying.Clear();
+		started.Clear();
 		Application.levels[Application.loadedLevelName = level]();
 	}
 	static void Call(Component c, string method, params object[] args) =>
@@ -287,6 +288,7 @@ public static class Engine
 				body.velocity.y -= 9.81f * deltaTime;
 			body.transform.position += body.velocity * deltaTime;
 		}
+		// Contacts end for a body once it is destroyed, so that a crash on two boxes at once is told once.
 		foreach (var body in All<Rigidbody>())
 			foreach (var box in All<BoxCollider>())
 				if (!box.transform.IsChildOf(body.transform) && body.GetComponent<BoxCollider>()?.Meets(box.transform.position, box.size) == true
