@@ -79,6 +79,20 @@ public static class Levels
 
 public static class Program
 {
+	// One frame with a touch at that screen point, which is also a button-0 press.
+	public static void Tap(float x, float y)
+	{
+		Input.Tap(x, y);
+		Engine.Frame(0.02f);
+	}
+
+	// Frames of 0.02 s for that many seconds.
+	public static void Wait(float seconds)
+	{
+		for (int i = 0; i < Math.Round(seconds / 0.02f); i++)
+			Engine.Frame(0.02f);
+	}
+
 	public static void Main()
 	{
 		Levels.Register();
@@ -89,13 +103,9 @@ public static class Program
 			var word = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
 			float a = 0, b = 0;
 			if (word.Length == 3 && word[0] == "tap" && float.TryParse(word[1], out a) && float.TryParse(word[2], out b))
-			{
-				Input.Tap(a, b);
-				Engine.Frame(0.02f);
-			}
+				Tap(a, b);
 			else if (word.Length == 2 && word[0] == "wait" && float.TryParse(word[1], out a))
-				for (int i = 0; i < Math.Round(a / 0.02f); i++)
-					Engine.Frame(0.02f);
+				Wait(a);
 			else if (word.Length == 1 && word[0] == "look")
 				foreach (var o in Engine.objects)
 					Console.WriteLine(o.name + " " + o.transform.position);

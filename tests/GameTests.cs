@@ -3,6 +3,7 @@ using System.IO;
 using System.Linq;
 using UnityEngine;
 using Xunit;
+using static Program;
 
 // One class, so that xunit runs the tests one at a time: the engine's scene is static.
 public class GameTests
@@ -17,18 +18,6 @@ public class GameTests
 		Application.quitting = false;
 		Console.SetOut(output);
 		Levels.Register();
-	}
-
-	static void Wait(float seconds)
-	{
-		for (int i = 0; i < Math.Round(seconds / 0.02f); i++)
-			Engine.Frame(0.02f);
-	}
-
-	static void Tap(float x, float y)
-	{
-		Input.Tap(x, y);
-		Engine.Frame(0.02f);
 	}
 
 	static T Get<T>(string name) where T : Component => GameObject.Find(name).GetComponent<T>();
