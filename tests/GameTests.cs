@@ -79,8 +79,9 @@ public class GameTests
 		Wait(0.2f);
 		var pipe = GameObject.Find("Pipe_Clone").transform;
 		Assert.InRange(pipe.position.x, 3.9f, 4);
-		Assert.Contains(pipe.position.y, new[] { 0f, 1f, 2f });
+		Assert.InRange(pipe.position.y, -0.27f, 2.89f);
 		Wait(9);
+		Assert.Contains(GameObject.FindGameObjectsWithTag("Pipe"), p => p.name == "Pipe_Clone" && p.transform.position.y % 1 != 0);
 		Assert.InRange(pipe.position.x, -2.5f, -2.2f);
 		Wait(0.4f);
 		Assert.DoesNotContain(pipe.gameObject, Engine.objects);

@@ -43,7 +43,7 @@ public class PipeControl : MonoBehaviour
 				if (name == "Pipe")
 				{
 					num = (int)(Random.Range(-27, 290));
-					Position_Ori = new Vector3(transform.position.x, num / 100, transform.position.z);
+					Position_Ori = new Vector3(transform.position.x, num / 100f, transform.position.z);
 					PipeC = GameObject.Find("Pipe");
 					go = (GameObject)Instantiate(PipeC, (Vector3)Position_Ori, Quaternion.identity);
 					go.name = (string)("Pipe_Clone");
