@@ -1,4 +1,3 @@
-using Boo.Lang.Runtime;
 using UnityEngine;
 
 [System.Serializable]
@@ -22,8 +21,8 @@ public class GameOverPanel : MonoBehaviour
 				transform.Translate(Vector3.up * Time.deltaTime);
 			else
 			{
-				Txt1.text = RuntimeServices.op_Addition("Score : ", ScoreP.ToString());
-				Txt2.text = RuntimeServices.op_Addition("Hi Scr : ", HiScoreP.ToString());
+				Txt1.text = "Score : " + ScoreP.ToString();
+				Txt2.text = "Hi Scr : " + HiScoreP.ToString();
 			}
 	}
 	

@@ -1,4 +1,3 @@
-using Boo.Lang.Runtime;
 using UnityEngine;
 using Object = UnityEngine.Object;
 
@@ -64,7 +63,7 @@ public class MikuControl : MonoBehaviour
 		if (HScore < barricade.GetComponent<MM>().ScoreP)
 		{
 			HScore = (int)(barricade.GetComponent<MM>().ScoreP);
-			var sw = new System.IO.StreamWriter(RuntimeServices.op_Addition(Application.persistentDataPath, "/save.txt"));
+			var sw = new System.IO.StreamWriter(Application.persistentDataPath + "/save.txt");
 			sw.Write(HScore.ToString());
 			sw.Flush();
 			sw.Close();
@@ -73,7 +72,7 @@ public class MikuControl : MonoBehaviour
 	
 	public virtual void Start()
 	{
-		string path = RuntimeServices.op_Addition(Application.persistentDataPath, "/save.txt");
+		string path = Application.persistentDataPath + "/save.txt";
 		if (System.IO.File.Exists(path))
 		{
 			var sr = System.IO.File.OpenText(path);
@@ -84,7 +83,7 @@ public class MikuControl : MonoBehaviour
 			}
 			sr.Close();
 		}
-		Txt1.text = RuntimeServices.op_Addition("Hi Score : ", HScore.ToString());
+		Txt1.text = "Hi Score : " + HScore.ToString();
 	}
 	
 	public virtual void Update()
