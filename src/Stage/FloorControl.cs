@@ -3,7 +3,7 @@ using UnityEngine;
 [System.Serializable]
 public class FloorControl : MonoBehaviour
 {
-	public FloorControl() => RStat = (int)(1);
+	public FloorControl() => RStat = 1;
 	public GameObject Floor = default(GameObject);
 	public int Set = (int)(0);
 	public int SetDis = (int)(0);

@@ -4,8 +4,8 @@ using UnityEngine;
 public class MikuMove : MonoBehaviour
 {
 	public MikuMove() {
-		xRange = (int)(2);
-		showText = (bool)(true);
+		xRange = 2;
+		showText = true;
 	}
 	public GameObject Miku = default(GameObject);
 	public int xStart = (int)(0);
@@ -23,14 +23,14 @@ public class MikuMove : MonoBehaviour
 				transform.Translate(Vector3.back * (Time.deltaTime / 3));
 			else
 			{
-				xMode = (int)(1);
+				xMode = 1;
 			}
 		else
 			if (!(transform.position.y <= 1.8f))
 				transform.Translate(Vector3.forward * (Time.deltaTime / 3));
 			else
 			{
-				xMode = (int)(0);
+				xMode = 0;
 			}
 	}
 	

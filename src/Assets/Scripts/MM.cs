@@ -29,7 +29,7 @@ public class MM : MonoBehaviour
 		}
 		else
 		{
-			TCount = (int)(0);
+			TCount = 0;
 		}
 	}
 	

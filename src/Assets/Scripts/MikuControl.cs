@@ -1,5 +1,4 @@
 using UnityEngine;
-using Object = UnityEngine.Object;
 
 [System.Serializable]
 public class MikuControl : MonoBehaviour
@@ -35,34 +34,33 @@ public class MikuControl : MonoBehaviour
 		Destroy(gameObject);
 		barricade = transform.Find("miku");
 		myClip3.Play();
-		var _explode = (Transform)Instantiate((Object)Explode, barricade.transform.position, Quaternion.identity);
+		var _explode = (Transform)Instantiate(Explode, barricade.transform.position, Quaternion.identity);
 		Destroy(_explode.gameObject, 1);
 		objectWithOtherScript = GameObject.Find("Miku");
-		objectWithOtherScript.GetComponent<MikuControl>().ReadyStat = (int)(0);
+		objectWithOtherScript.GetComponent<MikuControl>().ReadyStat = 0;
 		objectWithOtherScript = GameObject.Find("Pipe");
-		objectWithOtherScript.GetComponent<PipeControl>().ReadyStat = (int)(0);
+		objectWithOtherScript.GetComponent<PipeControl>().ReadyStat = 0;
 		objectWithOtherScript = GameObject.Find("Floor");
-		objectWithOtherScript.GetComponent<FloorControl>().RStat = (int)(0);
-		GameObject[] go = null;
-		go = GameObject.FindGameObjectsWithTag("Pipe");
-		for (i = (int)(0); i < go.Length; i++)
+		objectWithOtherScript.GetComponent<FloorControl>().RStat = 0;
+		GameObject[] go = GameObject.FindGameObjectsWithTag("Pipe");
+		for (i = 0; i < go.Length; i++)
 		{
-			go[i].GetComponent<PipeControl>().ReadyStat = (int)(0);
+			go[i].GetComponent<PipeControl>().ReadyStat = 0;
 		}
 		go = GameObject.FindGameObjectsWithTag("Floor");
-		for (i = (int)(0); i < go.Length; i++)
+		for (i = 0; i < go.Length; i++)
 		{
-			go[i].GetComponent<FloorControl>().RStat = (int)(0);
+			go[i].GetComponent<FloorControl>().RStat = 0;
 		}
 		objectWithOtherScript = GameObject.Find("GameOver2");
-		objectWithOtherScript.GetComponent<GameOver2>().PanelActive = (int)(1);
+		objectWithOtherScript.GetComponent<GameOver2>().PanelActive = 1;
 		objectWithOtherScript = GameObject.Find("GameOver");
-		objectWithOtherScript.GetComponent<GameOverPanel>().PanelActive = (int)(1);
-		objectWithOtherScript.GetComponent<GameOverPanel>().ScoreP = (int)(barricade.GetComponent<MM>().ScoreP);
-		objectWithOtherScript.GetComponent<GameOverPanel>().HiScoreP = (int)(HScore);
+		objectWithOtherScript.GetComponent<GameOverPanel>().PanelActive = 1;
+		objectWithOtherScript.GetComponent<GameOverPanel>().ScoreP = barricade.GetComponent<MM>().ScoreP;
+		objectWithOtherScript.GetComponent<GameOverPanel>().HiScoreP = HScore;
 		if (HScore < barricade.GetComponent<MM>().ScoreP)
 		{
-			HScore = (int)(barricade.GetComponent<MM>().ScoreP);
+			HScore = barricade.GetComponent<MM>().ScoreP;
 			var sw = new System.IO.StreamWriter(Application.persistentDataPath + "/save.txt");
 			sw.Write(HScore.ToString());
 			sw.Flush();
@@ -79,7 +77,7 @@ public class MikuControl : MonoBehaviour
 			string text = string.Empty;
 			while ((text = sr.ReadLine()) != null)
 			{
-				HScore = (int)(System.Int32.Parse(text));
+				HScore = System.Int32.Parse(text);
 			}
 			sr.Close();
 		}
@@ -91,15 +89,15 @@ public class MikuControl : MonoBehaviour
 		if (ReadyStat != 0)
 			if (PlayStat == 0)
 			{
-				rigidbody.useGravity = (bool)(true);
-				PlayStat = (int)(1);
+				rigidbody.useGravity = true;
+				PlayStat = 1;
 			}
 			else
 			{
 				if (Input.GetMouseButtonDown(0))
 					if (!(transform.position.y >= -0.8f))
 					{
-						rigidbody.AddRelativeForce(Vector3.up * (float)(130));
+						rigidbody.AddRelativeForce(Vector3.up * 130);
 						myClip.Play();
 					}
 				if (Physics.Raycast(transform.position, Vector3.up, out hit))
@@ -110,7 +108,7 @@ public class MikuControl : MonoBehaviour
 				}
 				else
 				{
-					TCount = (int)(0);
+					TCount = 0;
 				}
 			}
 	}

@@ -13,7 +13,7 @@ public class PipeControl : MonoBehaviour
 	public int SCount = (int)(0);
 	public virtual void PCount(int vals)
 	{
-		SCount = (int)(vals);
+		SCount = vals;
 	}
 	
 	public virtual void Start()
@@ -31,22 +31,19 @@ public class PipeControl : MonoBehaviour
 				if (!(transform.position.x > -2.5f))
 					Destroy(gameObject);
 			}
-			int num = (int)(0);
-			GameObject go = default(GameObject);
 			if (PlayStat == 0)
 			{
-				PlayStat = (int)(1);
+				PlayStat = 1;
 			}
 			else if (!(SpawnTime <= 3))
 			{
-				SpawnTime = (float)(0);
+				SpawnTime = 0;
 				if (name == "Pipe")
 				{
-					num = (int)(Random.Range(-27, 290));
-					Position_Ori = new Vector3(transform.position.x, num / 100f, transform.position.z);
+					Position_Ori = new Vector3(transform.position.x, Random.Range(-27, 290) / 100f, transform.position.z);
 					PipeC = GameObject.Find("Pipe");
-					go = (GameObject)Instantiate(PipeC, (Vector3)Position_Ori, Quaternion.identity);
-					go.name = (string)("Pipe_Clone");
+					var go = (GameObject)Instantiate(PipeC, (Vector3)Position_Ori, Quaternion.identity);
+					go.name = "Pipe_Clone";
 				}
 			}
 		}

@@ -21,9 +21,9 @@ public class Play : MonoBehaviour
 			{
 				Destroy(gameObject);
 				objectWithOtherScript = GameObject.Find("Miku");
-				objectWithOtherScript.GetComponent<MikuControl>().ReadyStat = (int)(1);
+				objectWithOtherScript.GetComponent<MikuControl>().ReadyStat = 1;
 				objectWithOtherScript = GameObject.Find("Pipe");
-				objectWithOtherScript.GetComponent<PipeControl>().ReadyStat = (int)(1);
+				objectWithOtherScript.GetComponent<PipeControl>().ReadyStat = 1;
 			}
 		}
 	}

@@ -16,7 +16,7 @@ public class SoundS : MonoBehaviour
 		if (PlayS == 1)
 		{
 			myClip.Play();
-			PlayS = (int)(0);
+			PlayS = 0;
 		}
 	}
 	
